@@ -20,7 +20,7 @@ public class finishCollision : MonoBehaviour {
 	
 	public followWayPoint arabahiz;
 	
-	public restart sesler;
+	public HudController sesler;
 
 
 	private string levelname;
@@ -32,7 +32,7 @@ public class finishCollision : MonoBehaviour {
 	{
 		levelname = Application.loadedLevelName;
 		
-		sesler = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<restart>();
+		sesler = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<HudController>();
 
 		arabahiz = GameObject.FindGameObjectWithTag("CopCar").GetComponent<followWayPoint>();
 
@@ -103,7 +103,7 @@ public class finishCollision : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (sesler.ses) {
+		if (sesler.sound) {
 			
 			gameObject.GetComponent<AudioSource>().enabled = true;
 			

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class HudController : MonoBehaviour {
     public AudioSource[] allAudioSources;
-    private bool sound = true;
+    public bool sound = true;
 
     void Start () {
         AdsManager.ShowGameStateAd(eGameStates.MAINMENU);

@@ -22,11 +22,11 @@ public class crashedScreen : MonoBehaviour {
 		
 		// Hides steering and pedals so the car can't be driven behind the retry panel.
 		GameObject conbut1 = GameObject.FindGameObjectWithTag("Direction");
-		conbut1.SetActive(false);
+		if (conbut1 != null) conbut1.SetActive(false);
 		GameObject conbut2 = GameObject.FindGameObjectWithTag("GasPedalTag");
-		conbut2.SetActive(false);
+		if (conbut2 != null) conbut2.SetActive(false);
 		GameObject conbut3 = GameObject.FindGameObjectWithTag("FrenPedalTag");
-		conbut3.SetActive(false);
+		if (conbut3 != null) conbut3.SetActive(false);
 	}
 	
 	public void ButtonClicked ( string text )

@@ -188,6 +188,7 @@ public class finishCollision : MonoBehaviour {
 				PlayerPrefs.Save();				
 			}
 			
+			runTimer = false;
 			// finishedScreen polls this flag in Update to open the result panel.
 			Camera.mainCamera.GetComponent<finishedScreen>().goster = true;
 			
@@ -207,6 +208,7 @@ public class finishCollision : MonoBehaviour {
 		
 		if (collider.gameObject.tag == "water") {
 			
+			runTimer = false;
 			Camera.mainCamera.GetComponent<crashedScreen>().enabled = true;
 			
 		}
@@ -224,6 +226,7 @@ public class finishCollision : MonoBehaviour {
 		if (collision.gameObject.tag == "CopCar") {	
 		
 		arabahiz.hi =  Vector3.zero;
+		runTimer = false;
 		
 		Camera.mainCamera.GetComponent<crashedScreen>().enabled = true;
 		}

@@ -113,6 +113,9 @@ public class GameTests {
 		Assert.Equal("50", Result(3));
 		Assert.Equal("25", Result(4));
 		Assert.Equal(50, PlayerPrefs.GetInt("coinScore"));
+		// The countdown stops at the finish, so no time-out panel opens over the result.
+		Program.Run("wait 81");
+		Assert.False(Program.cam.GetComponent<timeoutScreen>().timeOutPanel.activeSelf);
 	}
 
 	[Theory]
@@ -145,8 +148,9 @@ public class GameTests {
 		Assert.True(Program.cam.GetComponent<crashedScreen>().crashPanel.activeSelf);
 		Assert.False(ControlsShown);
 		float at = Program.cop.transform.position.x;
-		Program.Run("wait 1");
+		Program.Run("wait 81");
 		Assert.Equal(what == "cop", Program.cop.transform.position.x == at);
+		Assert.False(Program.cam.GetComponent<timeoutScreen>().timeOutPanel.activeSelf);
 	}
 
 	[Theory]

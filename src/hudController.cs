@@ -9,7 +9,7 @@ public class HudController : MonoBehaviour {
         AdsManager.ShowGameStateAd(eGameStates.MAINMENU);
         // Captured once here, so sources created after Start are never stopped or restarted by the
         // sound button.
-        allAudioSources = FindObjectsOfType<AudioSource>() as AudioSource[];
+        allAudioSources = FindObjectsOfType<AudioSource>();
     }
 
     void Update () {

@@ -126,7 +126,7 @@ public class finishCollision : MonoBehaviour {
 			if (timeLeft > 0) 
 			{
 			
-				timeLeft -= 1 * Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 		
 				
 			}
@@ -141,7 +141,7 @@ public class finishCollision : MonoBehaviour {
 		{
 			if(timer < timerDelay)
 			{
-				timer += 1 * Time.deltaTime;
+				timer += Time.deltaTime;
 
 			}
 			else{

@@ -238,10 +238,8 @@ public class finishCollision : MonoBehaviour {
 	
 	void OnGUI () {
 			
-			string time = FormatTime ();
-			
 			coinsCollected.text = "" + coins;
-			timeLeftToFinish.text = "" + time;
+			timeLeftToFinish.text = FormatTime ();
 			
 	}
 	

@@ -14,7 +14,7 @@ public class mainMenu : MonoBehaviour {
 	
 	public GUIStyle mSound;
 	
-	int getCoin ;
+	int bestScore ;
 	
 	public Text currenCoins;
 	
@@ -26,7 +26,7 @@ public class mainMenu : MonoBehaviour {
 	void Start () {
 		
 		// Best score saved by finishedScreen; 0 if none was ever stored.
-		getCoin = PlayerPrefs.GetInt ("coinScore");
+		bestScore = PlayerPrefs.GetInt ("coinScore");
 		
 		
 		// Music depends on ses as set when the menu starts.
@@ -35,7 +35,7 @@ public class mainMenu : MonoBehaviour {
 		}
 		
 
-		currenCoins.text = "" + getCoin;
+		currenCoins.text = "" + bestScore;
 		
 		
 		

@@ -16,7 +16,7 @@ public class finishedScreen : MonoBehaviour {
 	public GameObject carrr;
 	
 	bool flag = true;
-	finishCollision coin;
+	finishCollision carCollision;
 
 	public int pScore;
 	public bool goster;
@@ -33,7 +33,7 @@ public class finishedScreen : MonoBehaviour {
 		
 		AdsManager.ShowGameStateAd(eGameStates.MAINMENU);
 		
-		coin = carrr.GetComponent("finishCollision") as finishCollision;
+		carCollision = carrr.GetComponent("finishCollision") as finishCollision;
 		// Best score is read once, so pScore still holds the previous best after a new one is
 		// saved.
 		pScore = PlayerPrefs.GetInt ("coinScore");
@@ -44,7 +44,7 @@ public class finishedScreen : MonoBehaviour {
 		
 		
 		// 25 points per coin, e.g. 8 coins → 200.
-		tScore = coin.coins*25;
+		tScore = carCollision.coins*25;
 		
 		if (tScore>pScore) {
 			

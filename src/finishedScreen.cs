@@ -15,7 +15,7 @@ public class finishedScreen : MonoBehaviour {
 	public int tScore;
 	public GameObject carrr;
 	
-	bool flag = true;
+	bool notShown = true;
 	finishCollision carCollision;
 
 	public int pScore;
@@ -53,10 +53,10 @@ public class finishedScreen : MonoBehaviour {
 			
 		}
 		
-		if(goster && flag){
+		if(goster && notShown){
 			
 			// Cleared at once so the panel and control hiding run only once.
-			flag = false;
+			notShown = false;
 			levelFinishScreen.SetActive(true);
 			Invoke("ShowScore",0.1f);
 			
